@@ -19,11 +19,17 @@ public class tk2dClippedSprite : tk2dBaseSprite
 	public Rect ClipRect = new Rect(0, 0, 1, 1);
 }
 
+/// <summary>Playing a clip shows it on the object's sprite, where it has one.</summary>
 public class tk2dSpriteAnimator : MonoBehaviour
 {
 	public string clipName;
 
-	public void Play(string name) { clipName = name; }
+	public void Play(string name)
+	{
+		clipName = name;
+		GetComponent<tk2dBaseSprite>()?.SetSprite(name);
+	}
+
 	public void Play() { Play(clipName); }
 }
 
