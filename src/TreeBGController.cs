@@ -93,7 +93,7 @@ public class TreeBGController : MonoBehaviour {
 		growpNum = 0;
 		treePlay ();
 		PlayerPrefs.SetInt("treeLV",treeLV);
-		PlayerPrefs.SetInt("treeLV",treeLV);
+		PlayerPrefs.SetFloat("growpNum",growpNum);
 	}
 	IEnumerator playWater() {
 		Kettle.gameObject.SetActive (true);
@@ -124,7 +124,7 @@ public class TreeBGController : MonoBehaviour {
 				treePlay ();
 				PlayerPrefs.SetInt("treeLV",treeLV);
 			}
-			PlayerPrefs.SetInt("treeLV",treeLV);
+			PlayerPrefs.SetFloat("growpNum",growpNum);
 		}
 	}
 	// Update is called once per frame
