@@ -118,6 +118,7 @@ public class GUIManager : MonoBehaviour {
 	{
 		gameMusic.Stop ();
 		gameStart.gameObject.SetActive(true);
+		startGUI.gameObject.SetActive(true);
 		startMusic.Play();
 		Time.timeScale = 1f;
 		GameEventManager.triggerGameOver ();
