@@ -209,7 +209,7 @@ public static class Program
 	}
 
 	/// <summary>Presses at the player's screen point, moves sideways over four frames and releases.</summary>
-	static void Drag(GameObject player, float dx)
+	public static void Drag(GameObject player, float dx)
 	{
 		var camera = Camera.main;
 		var at = player.transform.position - camera.transform.position + new Vector3(camera.pixelWidth / 2, camera.pixelHeight / 2, 0);

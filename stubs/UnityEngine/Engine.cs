@@ -51,6 +51,7 @@ namespace UnityEngine
 			Time.time = 0;
 			Time.timeScale = 1;
 			Input.mousePosition = Vector3.zero;
+			Application.quitting = false;
 		}
 
 		public static void Frame(float seconds = Step, GameObject hit = null)
@@ -68,8 +69,9 @@ namespace UnityEngine
 			foreach (var m in Behaviours())
 				if (On(m))
 					Call(m, "Update");
+			// A wait is done at the first frame that reaches its end, summed frame times' rounding aside.
 			foreach (var r in routines.ToList())
-				if (routines.Contains(r) && r.frame < frame && r.until <= Time.time)
+				if (routines.Contains(r) && r.frame < frame && r.until <= Time.time + 1e-4f)
 					Resume(r);
 			Triggers();
 			Input.down = Input.up = false;
