@@ -201,7 +201,7 @@ public static class Program
 			} else if (command == "back" && argument == "") {
 				Engine.Key(KeyCode.Escape);
 			} else {
-				Console.WriteLine(command == "tap" || command == "drag" ? "not on screen: " + (command == "tap" ? argument : "player") : "unknown command: " + line);
+				Console.WriteLine((command == "tap" || command == "drag" && isNumber) && target == null ? "not on screen: " + (command == "tap" ? argument : "player") : "unknown command: " + line);
 				continue;
 			}
 			Print();
