@@ -77,7 +77,9 @@ public class PlayerController : MonoBehaviour {
 			if (Status != STATUS.die && run) {
 				transform.localScale = new Vector3 (1, 1, 1);
 			}
-			Status = STATUS.run;
+			if (Status != STATUS.die) {
+				Status = STATUS.run;
+			}
 			if (Status != STATUS.die && run) {
 				playerAnimation.Play ("PlayerRun");
 			}
@@ -91,9 +93,11 @@ public class PlayerController : MonoBehaviour {
 		EffectMusicController.Instance.Play(enter);
 		transform.localScale = new Vector3 (0.8f, 0.8f, 1);
 		yield return new WaitForSeconds (0.22f);
-		transform.localScale = new Vector3 (1, 1, 1);
-		if(Status!=STATUS.die)
+		// Only a stumble that still runs ends here: a jump or a death since then keeps its state
+		// and scale.
+		if(Status==STATUS.stumble)
 		{
+			transform.localScale = new Vector3 (1, 1, 1);
 			Status = STATUS.run;
 			playerAnimation.Play("PlayerRun");
 		}

@@ -189,6 +189,21 @@ public class RunnerTests : GameTest
 		Hit(tag);
 		Assert.Equal(sound, LastSound);
 		Assert.Equal(dies, Shown("OverBG"));
+		Assert.Equal(dies, Player.Status == STATUS.die);
+	}
+
+	[Fact]
+	public void AJumpRightAfterAStumbleClearsADownWall()
+	{
+		StartRun();
+		Engine.Wait(0.3f);
+		GameController.Instance.upWallL.Spawn(Player.transform.position);
+		Engine.Frame();
+		Program.Drag(Go("player"), 0);
+		Engine.Wait(0.22f);
+		GameController.Instance.downWallL.Spawn(Player.transform.position);
+		Engine.Wait(0.6f);
+		Assert.False(Shown("OverBG"));
 	}
 
 	[Fact]
