@@ -23,9 +23,9 @@ public class TreeBGController : MonoBehaviour {
 		growpNum = PlayerPrefs.GetFloat("growpNum");
 		waterNum = 1f;
 		treeLV = 1;
-		// Overrides the default of 1; an unsaved key returns 0, which matches no stage in
-		// treePlay.
-		treeLV = PlayerPrefs.GetInt("treeLV");
+		// The saved stage; an unsaved key keeps the default of 1, so a first run starts at
+		// stage 1.
+		treeLV = PlayerPrefs.GetInt("treeLV", treeLV);
 		treePlay ();
 		kettle = Kettle.GetComponent<tk2dSpriteAnimator> ();
 	}

@@ -33,9 +33,9 @@ public class TreeTests : GameTest
 	[Fact]
 	public void WateringFillsTheBarWhichIsReadBackAndAFullBarRaisesTheStage()
 	{
-		PlayerPrefs.SetInt("treeLV", 1);
 		Load(2);
 		Tap("newGame");
+		Assert.Equal("tree1", Tree);
 		Pour(2);
 		Assert.True(Shown("Kettle"));
 		Assert.Equal(0.3f, Bar, 3);
