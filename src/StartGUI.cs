@@ -69,8 +69,8 @@ public class StartGUI : MonoBehaviour {
 		startGUI.gameObject.SetActive (false);
 	}
 	/// <summary>
-	/// Flips the saved flag with the same encoding Awake reads, 1 for muted; volumes are not
-	/// changed here and apply from the next Awake.
+	/// Flips the saved flag with the same encoding Awake reads, 1 for muted; GUIManager.Update
+	/// applies the music volumes from the next frame.
 	/// </summary>
 	void musicButton() {
 		PlayerPrefsController.Instance.ChangeSoundEffectState();
