@@ -130,8 +130,8 @@ public class GUIManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		int _scoreNum = (int)scoreNum;
-		Score.text = string.Empty + _scoreNum + "m";
-		score.text = string.Empty + _scoreNum + "m";
+		Score.text = _scoreNum + "m";
+		score.text = _scoreNum + "m";
 		// Re-read every frame so the labels pick up a best just saved by GameOver.
 		bestscore = PlayerPrefs.GetInt ("bestscore");
 		bestScore.text =  bestscore + "m";

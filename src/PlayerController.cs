@@ -209,8 +209,7 @@ public class PlayerController : MonoBehaviour {
 				// records the position; later frames move the player 1:1 with the finger in world
 				// units.
 				if (LastMousePostion != Vector3.zero) {
-						Vector3 TmpMoveVector = Camera.main.ScreenToWorldPoint(Input.mousePosition) - LastMousePostion;
-						transform.position = TmpMoveVector + transform.position;
+						transform.position += Camera.main.ScreenToWorldPoint(Input.mousePosition) - LastMousePostion;
 	
 			
 
@@ -235,8 +234,7 @@ public class PlayerController : MonoBehaviour {
 	/// </summary>
 	private void CheckPosition()
 	{
-		Vector3 oldPos = transform.position;
-		float x = oldPos.x;
+		float x = transform.position.x;
 		if(x <= border_left.transform.position.x + 10)
 			x = border_left.transform.position.x + 10;
 		

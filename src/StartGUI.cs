@@ -45,10 +45,8 @@ public class StartGUI : MonoBehaviour {
 	void Start () {
 	}
 	void ShareButton() {
-		string tempTitle = null;
-		tempTitle +="我在“完美酷跑”中跑了" + PlayerPrefs.GetInt("bestscore") +
-			"米!你能超过我么？来试试吧！http://downloads.example/WallPanic_1.apk" ;
-		EasySDK.CallShare(tempTitle);
+		EasySDK.CallShare("我在“完美酷跑”中跑了" + PlayerPrefs.GetInt("bestscore") +
+			"米!你能超过我么？来试试吧！http://downloads.example/WallPanic_1.apk");
 	}
 	void fankui () {
 		EasySDK.CallFeedBack ();
